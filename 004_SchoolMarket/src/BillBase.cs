@@ -1,0 +1,118 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Model;
+using System.Data;
+
+namespace SchoolMarket
+{
+    /// <summary>
+    /// Base form for document editors. Derived forms use the protected BillOperation argument
+    /// constructor, which creates the error-cell list and binding sources, and call
+    /// SetParentBindSource before reading the parent row.
+    /// </summary>
+    public class BillBase : Form
+    {
+        protected new System.Windows.Forms.BindingSource m_parent_bindingSource = null;
+        protected new System.Windows.Forms.BindingSource m_head_bindingSource = null;
+        protected new System.Windows.Forms.BindingSource m_sub_bindingSource = null;
+
+        protected new DataSet ds = new DataSet();
+        protected new List<DataGridViewCell> lstErrorCell = null;
+
+        protected new BillOperation m_billOperation = BillOperation.Add;
+
+        protected new DataTable userTable = null;
+        protected new DataTable storeTable = null;
+        protected new DataTable goodsTable = null;
+        protected new DataTable sellerTable = null;
+        protected new DataTable cardTable = null;
+
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// Leaves lstErrorCell and both binding sources null, so code that uses them needs the
+        /// BillOperation constructor.
+        /// </summary>
+        protected BillBase()
+        {
+        }
+
+        public BillBase(BillOperation billOperation)
+        {
+            m_billOperation = billOperation;
+
+            lstErrorCell = new List<DataGridViewCell>();
+            m_head_bindingSource = new BindingSource();
+            m_sub_bindingSource = new BindingSource();
+        }
+
+        public void SetParentBindSource(BindingSource parent_bindingSource)
+        {
+            m_parent_bindingSource = parent_bindingSource;
+        }
+
+        public virtual void InitData()
+        {
+        }
+
+        protected virtual void SetControlEnable(bool isModify)
+        {
+        }
+
+        /// <summary>
+        /// Any non-empty approver name means the document is approved. In that case the user is
+        /// shown a message and false is returned, and editing must stop.
+        /// </summary>
+        protected bool CheckBeforeEdit(string Assessor)
+        {
+            if (!(String.IsNullOrEmpty(Assessor)))
+            {
+                MessageBox.Show("记录已审核，不能再编辑！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Returns null when the list has no current row. Throws if no parent source has been set.
+        /// </summary>
+        protected DataRow GetParentRow()
+        {
+            if (m_parent_bindingSource.Current != null)
+            {
+                return (m_parent_bindingSource.Current as DataRowView).Row;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Returns an empty string when the list has no current row, which callers must not treat
+        /// as a real BillNo.
+        /// </summary>
+        protected string GetParentBillNo()
+        {
+            if (m_parent_bindingSource.Current != null)
+            {
+                return (m_parent_bindingSource.Current as DataRowView).Row["BillNo"].ToString();
+            }
+            return String.Empty;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Text = "BillBase";
+        }
+    }
+}

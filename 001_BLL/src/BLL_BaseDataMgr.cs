@@ -63,7 +63,7 @@ namespace BLL
 
         public List<DgwErrorPoint> SaveGoodsData(DataTable dataSource)
         {
-            return InnserSaveData(dataSource, BaseDataType.GoodsInfo);
+            return InnserSaveData(dataSource, BaseDataType.Goods);
         }
 
         public DataTable LoadStoreData(SM_BaseSearchModel sm_BaseSearchModel)
@@ -78,12 +78,12 @@ namespace BLL
 
         public List<DgwErrorPoint> SaveStoreData(DataTable dataSource)
         {
-            return InnserSaveData(dataSource, BaseDataType.StoreInfo);
+            return InnserSaveData(dataSource, BaseDataType.Store);
         }
 
         public List<DgwErrorPoint> SaveCardData(DataTable dataSource)
         {
-            return InnserSaveData(dataSource, BaseDataType.CardInfo);
+            return InnserSaveData(dataSource, BaseDataType.Card);
         }
 
         /// <summary>
@@ -138,7 +138,7 @@ namespace BLL
                         codeDupErrorStr = "厂商编码'{0}'已存在";
                     }
                     break;
-                case BaseDataType.GoodsInfo:
+                case BaseDataType.Goods:
                     {
                         codeColName = "GoodsCode";
                         nameColName = "GoodsName";
@@ -148,7 +148,7 @@ namespace BLL
                         codeDupErrorStr = "商品编码'{0}'已存在";
                     }
                     break;
-                case BaseDataType.StoreInfo:
+                case BaseDataType.Store:
                     {
                         codeColName = "StoreCode";
                         nameColName = "StoreName";
@@ -158,7 +158,7 @@ namespace BLL
                         codeDupErrorStr = "仓库编码'{0}'已存在";
                     }
                     break;
-                case BaseDataType.CardInfo:
+                case BaseDataType.Card:
                     {
                         codeColName = "CardCode";
                         nameColName = "CardholderName";
@@ -262,13 +262,13 @@ namespace BLL
                     case BaseDataType.Seller:
                         listDupCodes = idal.SaveSellerData(saveOrUpdateBaseDataList);
                         break;
-                    case BaseDataType.GoodsInfo:
+                    case BaseDataType.Goods:
                         listDupCodes = idal.SaveGoodsData(saveOrUpdateBaseDataList);
                         break;
-                    case BaseDataType.StoreInfo:
+                    case BaseDataType.Store:
                         listDupCodes = idal.SaveStoreData(saveOrUpdateBaseDataList);
                         break;
-                    case BaseDataType.CardInfo:
+                    case BaseDataType.Card:
                         listDupCodes = idal.SaveCardData(saveOrUpdateBaseDataList);
                         break;
                 }

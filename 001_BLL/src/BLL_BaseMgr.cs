@@ -51,22 +51,22 @@ namespace BLL
             modelUser.UserLoginName = modelUser.UserLoginName.Trim();
             modelUser.UserLoginPwd = modelUser.UserLoginPwd.Trim();
             // A blank name or password after trimming never reaches the data layer and is reported
-            // as NG.
+            // as None.
             if (modelUser.UserLoginName.Length > 0 && modelUser.UserLoginPwd.Length > 0)
             {
                 int iRes = idal.Login(modelUser);
-                // Any code other than 1, 2 or 3 from the data layer maps to NG.
-                LoginReturnInfo lri = LoginReturnInfo.NG;
+                // Any code other than 1, 2 or 3 from the data layer maps to None.
+                LoginReturnInfo lri = LoginReturnInfo.None;
                 switch (iRes)
                 {
-                    case 1: lri = LoginReturnInfo.OK; break; //登录成功
-                    case 2: lri = LoginReturnInfo.NoUser; break;  //无此用户
-                    case 3: lri = LoginReturnInfo.NoAuth; break; //无权限
+                    case 1: lri = LoginReturnInfo.Success; break; //登录成功
+                    case 2: lri = LoginReturnInfo.ErrorUserName; break;  //无此用户
+                    case 3: lri = LoginReturnInfo.ErrorPsw; break; //无权限
                 }
                 return lri;
             }
             else
-                return LoginReturnInfo.NG;
+                return LoginReturnInfo.None;
         }
 
         /// <summary>

@@ -131,12 +131,12 @@ namespace BLL
                     }
                 }
                 DataRowVersion drv = DataRowVersion.Default;
-                Operation op = Operation.none;
+                Operation op = Operation.None;
                 Model_PurchaseBillSub purchaseBillSubModel = null;
                 switch (dr.RowState)
                 {
                     case DataRowState.Added:
-                        op = Operation.add;
+                        op = Operation.Insert;
                         drv = DataRowVersion.Current;
                         this.ValidateEmpty(i, listErrPoint, dr, drv, dicValidateNull);
                         // This tests errors from all rows so far; after the first failing row
@@ -159,7 +159,7 @@ namespace BLL
                         }
                         break;
                     case DataRowState.Modified:
-                        op = Operation.update;
+                        op = Operation.Update;
                         drv = DataRowVersion.Current;
                         this.ValidateEmpty(i, listErrPoint, dr, drv, dicValidateNull);
                         if (listErrPoint.Count <= 0)
@@ -184,7 +184,7 @@ namespace BLL
                         break;
                     // Deleted rows supply only their original key; no validation is done on them.
                     case DataRowState.Deleted:
-                        op = Operation.delete;
+                        op = Operation.Delete;
                         drv = DataRowVersion.Original;
 
                         if (listErrPoint.Count <= 0)
@@ -207,7 +207,7 @@ namespace BLL
                 EnumError enumError = idal.SavePurchaseBill(purchaseBillModel, purchaseBillSubModelList);
                 // A duplicate bill number becomes a header error with RowIndex -1; other EnumError
                 // values add nothing.
-                if (enumError == EnumError.BillNoExists)
+                if (enumError == EnumError.Repeat)
                     listErrPoint.Add(new DgwErrorPoint() { 
                         RowIndex=-1,
                         ColName="BillNo",

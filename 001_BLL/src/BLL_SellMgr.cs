@@ -163,12 +163,12 @@ namespace BLL
                 if (dr.RowState != DataRowState.Deleted)
                     dr["BillNo"] = sellBillModel.BillNo;
                 DataRowVersion drv = DataRowVersion.Default;
-                Operation op = Operation.none;
+                Operation op = Operation.None;
                 Model_SellBillSub sellBillSubModel=null;
                 switch (dr.RowState)
                 {
                     case DataRowState.Added:
-                        op = Operation.add;
+                        op = Operation.Insert;
                         drv = DataRowVersion.Current;
                         this.ValidateEmpty(i, listErrPoint, dr, drv, dicValidateNull);
                         // This checks errors from every row so far, not just this one: after the
@@ -192,7 +192,7 @@ namespace BLL
                     // Modified rows carry both versions so the data layer can find the stored row
                     // by its old key and adjust stock by the old values.
                     case DataRowState.Modified:
-                        op = Operation.update;
+                        op = Operation.Update;
                         drv = DataRowVersion.Current;
                         this.ValidateEmpty(i, listErrPoint, dr, drv, dicValidateNull);
                         if (listErrPoint.Count <= 0)
@@ -221,7 +221,7 @@ namespace BLL
                     // Deleted rows expose only Original values; reading Current would throw, so
                     // every field comes from Original and no validation applies.
                     case DataRowState.Deleted:
-                        op = Operation.delete;
+                        op = Operation.Delete;
                         drv = DataRowVersion.Original;
 
                         if (listErrPoint.Count <= 0)
@@ -247,10 +247,10 @@ namespace BLL
             {
                 // quantityError is filled by the data layer and overwritten only when a save is
                 // attempted; otherwise it keeps the caller's value.
-                EnumError enumError = idal.SaveSellBill(sellBillModel, sellBillSubModelList, out quantityError);
+                EnumError enumError = idal.SaveSellBill(sellBillModel, sellBillSubModelList, ref quantityError);
                 // A duplicate bill number is reported against the header column with RowIndex -1;
                 // other EnumError values add no entry here.
-                if (enumError == EnumError.BillNoExists)
+                if (enumError == EnumError.Repeat)
                     listErrPoint.Add(new DgwErrorPoint()
                     {
                         RowIndex = -1,

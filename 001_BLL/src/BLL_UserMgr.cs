@@ -54,7 +54,7 @@ namespace BLL
         {
             EnumError error = ValidateUserInfo(userModel, userInfoModel);
 
-            if (error == EnumError.NoError)
+            if (error == EnumError.None)
                 error = error | (EnumError)idal.InsertUserInfo(userModel, userInfoModel);
 
             return error;
@@ -68,7 +68,7 @@ namespace BLL
         {
             EnumError error = ValidateUserInfo(userModel, userInfoModel);
 
-            if (error == EnumError.NoError)
+            if (error == EnumError.None)
                 idal.UpdateUserInfo(userModel, userInfoModel);
 
             return error;
@@ -81,19 +81,19 @@ namespace BLL
         /// </summary>
         private EnumError ValidateUserInfo(Model_User userModel, Model_UserInfo userInfoModel)
         {
-            EnumError error = EnumError.NoError;
+            EnumError error = EnumError.None;
 
             userModel.UserLoginName = userModel.UserLoginName.Trim();
             userModel.UserLoginPwd = userModel.UserLoginPwd.Trim();
             userInfoModel.Name = userInfoModel.Name.Trim();
 
             //检查用户姓名，登录名称，密码，权限
-            if (!(userModel.UserLoginName.Length > 0 && (userModel.UserLoginPwd.Length > 0 || userInfoModel.Name.Length <= 0) && userInfoModel.PermLevel > 0))
-                error = error | EnumError.UserInfoEmpty;
+            if (!(userModel.UserLoginName.Length > 0 && userModel.UserLoginPwd.Length > 0 && userInfoModel.Name.Length > 0 && userInfoModel.PermLevel > 0))
+                error = error | EnumError.Lack;
 
             //检查电子邮箱
             if (!(String.IsNullOrEmpty(userInfoModel.email) || new Regex(@"\w+([-+.]\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*").IsMatch(userInfoModel.email)))
-                error = error | EnumError.Email;
+                error = error | EnumError.email;
             //检查QQ
             if (!(String.IsNullOrEmpty(userInfoModel.qq) || new Regex(@"[1-9][0-9]{4,}").IsMatch(userInfoModel.qq)))
                 error = error | EnumError.QQ;

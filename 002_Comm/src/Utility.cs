@@ -6,25 +6,25 @@ namespace Comm
     {
         /// <summary>
         /// Matching is exact and case-sensitive; null, blank or unknown names all map to
-        /// PermissionLevel.Null.
+        /// PermissionLevel.None.
         /// </summary>
         public static Model.PermissionLevel String2PermissionLevel(string str)
         {
-            Model.PermissionLevel result = Model.PermissionLevel.Null;
+            Model.PermissionLevel result = Model.PermissionLevel.None;
 
             switch (str)
             {
                 case "员工":
-                    result = Model.PermissionLevel.Staff;
+                    result = Model.PermissionLevel.Employee;
                     break;
                 case "负责人":
-                    result = Model.PermissionLevel.Leader;
+                    result = Model.PermissionLevel.Principal;
                     break;
                 case "管理员":
                     result = Model.PermissionLevel.Admin;
                     break;
                 default:
-                    result = Model.PermissionLevel.Null;
+                    result = Model.PermissionLevel.None;
                     break;
             }
 
@@ -39,13 +39,13 @@ namespace Comm
             string result = string.Empty;
             switch (permissionLevelId)
             {
-                case (int)Model.PermissionLevel.Null:
+                case (int)Model.PermissionLevel.None:
                     result = "游客";
                     break;
-                case (int)Model.PermissionLevel.Staff:
+                case (int)Model.PermissionLevel.Employee:
                     result = "员工";
                     break;
-                case (int)Model.PermissionLevel.Leader:
+                case (int)Model.PermissionLevel.Principal:
                     result = "负责人";
                     break;
                 case (int)Model.PermissionLevel.Admin:
@@ -75,7 +75,7 @@ namespace Comm
             try
             {
                 DataRow newRow = dt.NewRow();
-                newRow["PermissionLevel"] = (int)Model.PermissionLevel.Null;
+                newRow["PermissionLevel"] = (int)Model.PermissionLevel.None;
                 // The Null level gets an empty display name so a pick list can show a blank "no
                 // selection" entry, unlike Int2StringForPermissionLevel, which names it as a
                 // visitor.
@@ -83,12 +83,12 @@ namespace Comm
                 dt.Rows.Add(newRow);
 
                 newRow = dt.NewRow();
-                newRow["PermissionLevel"] = (int)Model.PermissionLevel.Staff;
+                newRow["PermissionLevel"] = (int)Model.PermissionLevel.Employee;
                 newRow["PermissionLevelName"] = "员工";
                 dt.Rows.Add(newRow);
 
                 newRow = dt.NewRow();
-                newRow["PermissionLevel"] = (int)Model.PermissionLevel.Leader;
+                newRow["PermissionLevel"] = (int)Model.PermissionLevel.Principal;
                 newRow["PermissionLevelName"] = "负责人";
                 dt.Rows.Add(newRow);
 

@@ -126,7 +126,7 @@ namespace SchoolMarket
         {
             // InitData is called after MdiParent is set and before Show, so the bill form is
             // filled before it appears.
-            PurchaseBillFrm frm = new PurchaseBillFrm(BillOperation.add);
+            PurchaseBillFrm frm = new PurchaseBillFrm(BillOperation.Add);
             frm.MdiParent = this;
             frm.InitData();
             frm.Show();
@@ -141,7 +141,7 @@ namespace SchoolMarket
 
         private void MenuItemAddSell_Click(object sender, EventArgs e)
         {
-            SellBillFrm frm = new SellBillFrm(BillOperation.add);
+            SellBillFrm frm = new SellBillFrm(BillOperation.Add);
             frm.MdiParent = this;
             frm.InitData();
             frm.Show();

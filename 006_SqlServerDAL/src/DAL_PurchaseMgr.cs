@@ -39,7 +39,7 @@ namespace SqlServerDAL
             // Duplicate bill number check. A new bill may not reuse any existing number. A changed
             // bill is rejected only when more than one row already carries the number, because its
             // own row is counted too.
-            if ((purchaseBillModel.operation == Operation.UPDATE && Convert.ToInt32(result) > 1) || (purchaseBillModel.operation == Operation.ADD && Convert.ToInt32(result) > 0)) return EnumError.BILLNOEXIST;
+            if ((purchaseBillModel.operation == Operation.Update && Convert.ToInt32(result) > 1) || (purchaseBillModel.operation == Operation.Insert && Convert.ToInt32(result) > 0)) return EnumError.Repeat;
 
             //单号，日期、 库位、 职员
             sql = string.Empty;
@@ -49,7 +49,7 @@ namespace SqlServerDAL
             // Only ADD and UPDATE build a header statement.
             switch (purchaseBillModel.operation)
             {
-                case Operation.ADD:
+                case Operation.Insert:
                     sql = "INSERT INTO [PurchaseBill]([BillNo],[BillDate],[StoreId],[UserId],[AssessorId],[TotalAmount],[Remark])VALUES(@billNo,@BillDate,@storeId,@userId,@assessorid,@totalAmount,@remark)";
                     parames = new SqlParameter[]
                     {
@@ -97,7 +97,7 @@ namespace SqlServerDAL
 
                     mainParams = new Map_SQL_Param(sql, parames);
                     break;
-                case Operation.UPDATE:
+                case Operation.Update:
                     // The row is found by oldBillNo, which lets this statement also give the bill
                     // a new number.
                     sql = "UPDATE [PurchaseBill] SET [BillNo]=@billNo,[BillDate]=@BillDate,[StoreId]=@storeId,[UserId]=@userId,[AssessorId]=@assessorid,[TotalAmount]=@totalAmount,[Remark]=@remark WHERE BillNo=@oldBillNo";
@@ -152,7 +152,7 @@ namespace SqlServerDAL
                     };
                     mainParams = new Map_SQL_Param(sql, parames);
                     break;
-                case Operation.DELETE:
+                case Operation.Delete:
                     break;
             }
 
@@ -166,7 +166,7 @@ namespace SqlServerDAL
                 // lines of the same bill.
                 switch (item.operation)
                 {
-                    case Operation.ADD:
+                    case Operation.Insert:
                         sql = "INSERT INTO [PurchaseBillSub]([BillNo],[GoodsCode],[StoreCode],[Price],[Quantity],[SellerCode],[CreateDate],[Remark]) VALUES(@billNo,@goodsCode,@storeCode,@Price,@Quantity,@sellerCode,@createDate,@remark);";
                         parames = new SqlParameter[]
                         {
@@ -219,7 +219,7 @@ namespace SqlServerDAL
 
                         lstSql.Add(new Map_SQL_Params<int>(0, sql, parames));
                         break;
-                    case Operation.UPDATE:
+                    case Operation.Update:
                         // A changed line is found by its old bill number and RowId, so a line
                         // still matches even when the bill number itself is being changed in the
                         // same save.
@@ -285,7 +285,7 @@ namespace SqlServerDAL
                         };
                         lstSql.Add(new Map_SQL_Params<int>(item.OldRowId, sql, parames));
                         break;
-                    case Operation.DELETE:
+                    case Operation.Delete:
                         sql = "DELETE FROM [PurchaseBillSub] WHERE BillNo=@oldBillNO AND RowId=@oldRowId;";
                         parames = new SqlParameter[]
                         {
@@ -321,7 +321,7 @@ namespace SqlServerDAL
                 }
                 trant.Complete();
             }
-            return EnumError.SUCCESS;
+            return EnumError.None;
         }
         /// <summary>
         /// 加载进货单列表
@@ -484,9 +484,9 @@ namespace SqlServerDAL
             if (result != null)
             {
                 var levell_enum = (PermissionLevel)LibSysUtils.ToInt32(result);
-                // The level read back is still compared to ADMIN or LEVEL3, so approval goes ahead
-                // only when the enum value of 3 is one of these two.
-                if (levell_enum == PermissionLevel.ADMIN || levell_enum == PermissionLevel.LEVEL3)
+                // The level read back is still compared to Admin, so approval goes ahead only when
+                // the enum value of 3 is Admin.
+                if (levell_enum == PermissionLevel.Admin)
                 {
                     // Any exception during lookup or write is turned into a false return, so
                     // callers see only success or failure and not the cause.

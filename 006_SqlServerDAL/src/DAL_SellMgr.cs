@@ -47,7 +47,7 @@ namespace SqlServerDAL
         public bool AssessSellBill(Int32 userId, string billNo)
         {
             // Only a user whose PermissionLevel is exactly 3 may approve a bill. Any other user
-            // gets false, and the bill is left unchanged.
+            // gets false, and the bill and the stock are left unchanged.
             string sqlString = "SELECT PermissionLevel FROM UserInfo Where UserId=@userId AND PermissionLevel=3;";
             List<SqlParameter> para = new List<SqlParameter>
             {
@@ -58,16 +58,38 @@ namespace SqlServerDAL
             // has the required level.
             if (base.CurrentDataAccess.ExecuteScalar(sqlString, para) != null)
             {
-                sqlString = "UPDATE SellBill SET AssessorId=@userId WHERE BillNo=@billNo;";
-
-                // The list is cleared and refilled because this update needs the bill number as
-                // well as the user id.
+                //合计单号的商品数量，按商品、仓库、单价从库存中扣减
+                sqlString = "SELECT GoodsCode,StoreCode,Price,SUM(Quantity) AS Quantity FROM SellBillSub WHERE BillNo=@billNo GROUP BY GoodsCode,StoreCode,Price";
                 para.Clear();
+                para.Add(new SqlParameter() { ParameterName = "@billNo", SqlDbType = SqlDbType.VarChar, Size = 30, Value = billNo });
+                DataTable dtSub = base.CurrentDataAccess.GetDataTable(sqlString, para);
+
+                StringBuilder sbSql = new StringBuilder(512);
+                // The list is cleared and refilled because the batch needs the summed lines as
+                // well as the user id and the bill number.
+                para.Clear();
+                for (int i = 0, count = dtSub.Rows.Count; i < count; i++)
+                {
+                    DataRow row = dtSub.Rows[i];
+                    string flag = i.ToString();
+                    sbSql.AppendFormat("UPDATE GoodsStoreData SET Quantity=Quantity-@quantity{0} WHERE StoreCode=@storeCode{0} AND GoodsCode=@goodsCode{0} AND Price=@price{0};", flag);
+                    para.Add(new SqlParameter() { ParameterName = "@quantity" + flag, SqlDbType = SqlDbType.Float, Value = row["Quantity"] });
+                    para.Add(new SqlParameter() { ParameterName = "@goodsCode" + flag, SqlDbType = SqlDbType.VarChar, Size = 20, Value = row["GoodsCode"] });
+                    para.Add(new SqlParameter() { ParameterName = "@storeCode" + flag, SqlDbType = SqlDbType.VarChar, Size = 20, Value = row["StoreCode"] });
+                    para.Add(new SqlParameter() { ParameterName = "@price" + flag, SqlDbType = SqlDbType.Decimal, Value = row["Price"] });
+                }
+                sbSql.Append("UPDATE SellBill SET AssessorId=@userId WHERE BillNo=@billNo;");
                 para.Add(
                      new SqlParameter() { ParameterName = "@userId", SqlDbType = SqlDbType.VarChar, Size = 20, Value = userId});
                 para.Add(new SqlParameter() { ParameterName = "@billNo", SqlDbType = SqlDbType.VarChar, Size = 30, Value = billNo });
 
-                base.CurrentDataAccess.ExecuteNonQuery(sqlString, para);
+                // The stock is taken and the approver recorded in one transaction, so neither
+                // change stays without the other.
+                using (TransactionScope tran = new TransactionScope())
+                {
+                    base.CurrentDataAccess.ExecuteNonQuery(sbSql.ToString(), para);
+                    tran.Complete();
+                }
                 // True is returned once the update has run, whether or not any bill had this
                 // number.
                 return true;
@@ -94,10 +116,10 @@ namespace SqlServerDAL
 
             // When modifying, one existing row with this number is the bill itself, so only a
             // count above one is a clash. A new bill must not match any row.
-            if ((sellBillModel.operation == Model.Operation.Modify && LibSysUtils.ToInt32(obj) > 1) ||
-                     (sellBillModel.operation == Model.Operation.Add && LibSysUtils.ToInt32(obj) > 0))
+            if ((sellBillModel.operation == Model.Operation.Update && LibSysUtils.ToInt32(obj) > 1) ||
+                     (sellBillModel.operation == Model.Operation.Insert && LibSysUtils.ToInt32(obj) > 0))
             {
-                return EnumError.BillNoDuplication;
+                return EnumError.Repeat;
             }
 
             #region 验证当前销售数量   商品、仓库、单价 确定的库存唯一记录
@@ -133,7 +155,7 @@ namespace SqlServerDAL
 
                 switch (cSellBillSub.operation)
                 {
-                    case Operation.Add://新增
+                    case Operation.Insert://新增
                         {
                             string strIndex = cSellBillSub.GoodsCode + "_" + cSellBillSub.StoreCode + "_" + cSellBillSub.Price;
                             // Several lines with the same goods, store and price add into one
@@ -169,7 +191,7 @@ namespace SqlServerDAL
                     // its old key, and the new quantity is taken from its new key. Moving 4 units
                     // from store A to store B gives -4 under A and +4 under B, and both stock rows
                     // are queried.
-                    case Operation.Modify:
+                    case Operation.Update:
                         {
                             //减旧数
                             string strIndex = cSellBillSub.OldGoodsCode + "_" + cSellBillSub.OldStoreCode + "_" + cSellBillSub.OldPrice;
@@ -236,7 +258,7 @@ namespace SqlServerDAL
 
                     // A deleted line only gives stock back. Its key is still queried so that the
                     // negative balance is matched and removed, not reported.
-                    case Operation.Del://减去前面的数量
+                    case Operation.Delete://减去前面的数量
                         {
                             string strIndex = cSellBillSub.OldGoodsCode + "_" + cSellBillSub.OldStoreCode + "_" + cSellBillSub.OldPrice;
                             if (dicQuantity.ContainsKey(strIndex) == false) dicQuantity.Add(strIndex, 0);
@@ -327,7 +349,7 @@ namespace SqlServerDAL
                 //SellBill
                 switch (sellBillModel.operation)
                 {
-                    case Operation.Add:
+                    case Operation.Insert:
                         {
                             // The leading semicolon only starts an empty statement, so the header
                             // and line statements can be joined without checking what came before.
@@ -343,7 +365,7 @@ namespace SqlServerDAL
                         }
                         break;
 
-                    case Operation.Modify:
+                    case Operation.Update:
                         {
                             // The header is matched on the old bill number, which lets the bill
                             // number itself be changed in the same statement.
@@ -370,7 +392,7 @@ namespace SqlServerDAL
 
                     switch (cSellBillSub.operation)
                     {
-                        case Operation.Add:
+                        case Operation.Insert:
                             {
                                 sbSql.Append(";INSERT INTO [SellBillSub]([BillNo],[GoodsCode],[StoreCode],[Price],[Quantity],[Remark]) ");
                                 sbSql.AppendFormat("VALUES(@billNo{0},@goodsCode{0},@storeCode{0},@Price{0},@Quantity{0},@remark{0});", indexStr);
@@ -418,7 +440,7 @@ namespace SqlServerDAL
                             }
                             break;
 
-                        case Operation.Modify:
+                        case Operation.Update:
                             {
                                 // Lines are matched on their old bill number and RowId, so they
                                 // stay found while the header's number is being changed within the
@@ -485,7 +507,7 @@ namespace SqlServerDAL
 
                         // Deleted lines are removed by bill number and RowId only. No new values
                         // are bound for them.
-                        case Operation.Del:
+                        case Operation.Delete:
                             {
                                 sbSql.AppendFormat(";DELETE FROM [SellBillSub] WHERE BillNo=@oldBillNo{0} AND RowId=@oldRowId{0};", indexStr);
 
@@ -517,7 +539,7 @@ namespace SqlServerDAL
                 }
             }
 
-            return EnumError.Success;
+            return EnumError.None;
         }
 
         /// <summary>

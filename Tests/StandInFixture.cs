@@ -61,7 +61,7 @@ namespace Tests
                     Thread.Sleep(100);
                 }
             }
-            ConStr = string.Format("Data Source=127.0.0.1,{0};Initial Catalog=SchoolMarket;User ID=sa;Password=sa", port);
+            ConStr = string.Format("Data Source=127.0.0.1,{0};Initial Catalog=SchoolMarket;User ID=sa;Password=sa;Enlist=false", port);
         }
 
         public Assembly DAL { get { return Assembly.Load("SqlServerDAL"); } }

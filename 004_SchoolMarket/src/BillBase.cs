@@ -99,6 +99,55 @@ namespace SchoolMarket
             return String.Empty;
         }
 
+        /// <summary>
+        /// 显示保存返回的错误：RowIndex 为数据表中的行号（含已删除行），ColName 为数据列名；
+        /// RowIndex 为 -1 时标在单号框上，并弹出提示。标过的单元格记入 lstErrorCell，供下次保存前清除。
+        /// </summary>
+        protected void ShowErrorPoints(List<DgwErrorPoint> errorPoints, DataGridView dgv, DataTable subTable, ErrorProvider errorProvider, Control billNoBox)
+        {
+            List<string> messages = new List<string>();
+            foreach (DgwErrorPoint point in errorPoints)
+            {
+                if (!messages.Contains(point.ErrorStr))
+                    messages.Add(point.ErrorStr);
+                if (point.RowIndex < 0)
+                {
+                    errorProvider.SetError(billNoBox, point.ErrorStr);
+                    continue;
+                }
+                DataRow dataRow = subTable.Rows[point.RowIndex];
+                foreach (DataGridViewRow gridRow in dgv.Rows)
+                {
+                    DataRowView rowView = gridRow.DataBoundItem as DataRowView;
+                    if (rowView == null || rowView.Row != dataRow)
+                        continue;
+                    foreach (DataGridViewColumn column in dgv.Columns)
+                    {
+                        if (column.DataPropertyName == point.ColName)
+                        {
+                            DataGridViewCell cell = gridRow.Cells[column.Index];
+                            cell.ErrorText = point.ErrorStr;
+                            lstErrorCell.Add(cell);
+                        }
+                    }
+                }
+            }
+            MessageBox.Show("保存失败：" + Environment.NewLine + String.Join(Environment.NewLine, messages.ToArray()), "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+        }
+
+        /// <summary>
+        /// 清除上次保存标出的错误
+        /// </summary>
+        protected void ClearErrorPoints(ErrorProvider errorProvider, Control billNoBox)
+        {
+            foreach (DataGridViewCell cell in lstErrorCell)
+            {
+                cell.ErrorText = String.Empty;
+            }
+            lstErrorCell.Clear();
+            errorProvider.SetError(billNoBox, String.Empty);
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))

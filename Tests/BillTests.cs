@@ -187,7 +187,12 @@ namespace Tests
             Stock("SG1", "售货一", 2.5m, 10);
             string quantityError;
 
-            Assert.Empty(SaveSell("SB-001", NewSellLines("SG1", 6, 5), out quantityError));
+            DataTable lines = db.SellMgr.GetEmptySellBill()[1];
+            // Priced as the sale form holds a price typed as 2.50, against stock bought at 2.5.
+            AddLine(lines, "SG1", 2.50m, 6);
+            AddLine(lines, "SG1", 2.50m, 5);
+
+            Assert.Empty(SaveSell("SB-001", lines, out quantityError));
 
             Assert.Contains("库存数量不足", quantityError);
             Assert.Contains("‘10’", quantityError);

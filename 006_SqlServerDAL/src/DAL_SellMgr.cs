@@ -157,7 +157,7 @@ namespace SqlServerDAL
                 {
                     case Operation.Insert://新增
                         {
-                            string strIndex = cSellBillSub.GoodsCode + "_" + cSellBillSub.StoreCode + "_" + cSellBillSub.Price;
+                            string strIndex = cSellBillSub.GoodsCode + "_" + cSellBillSub.StoreCode + "_" + PriceKey(cSellBillSub.Price);
                             // Several lines with the same goods, store and price add into one
                             // balance, so two lines of 3 against a stock of 5 are caught together.
                             if (dicQuantity.ContainsKey(strIndex) == false) dicQuantity.Add(strIndex, 0);
@@ -194,7 +194,7 @@ namespace SqlServerDAL
                     case Operation.Update:
                         {
                             //减旧数
-                            string strIndex = cSellBillSub.OldGoodsCode + "_" + cSellBillSub.OldStoreCode + "_" + cSellBillSub.OldPrice;
+                            string strIndex = cSellBillSub.OldGoodsCode + "_" + cSellBillSub.OldStoreCode + "_" + PriceKey(cSellBillSub.OldPrice);
                             if (dicQuantity.ContainsKey(strIndex) == false) dicQuantity.Add(strIndex, 0);
                             dicQuantity[strIndex] -= cSellBillSub.OldQuantity;
 
@@ -228,7 +228,7 @@ namespace SqlServerDAL
                             sbQuantitySql.Append(" OR ");
 
                             //加新数
-                            strIndex = cSellBillSub.GoodsCode + "_" + cSellBillSub.StoreCode + "_" + cSellBillSub.Price;
+                            strIndex = cSellBillSub.GoodsCode + "_" + cSellBillSub.StoreCode + "_" + PriceKey(cSellBillSub.Price);
                             if (dicQuantity.ContainsKey(strIndex) == false) dicQuantity.Add(strIndex, 0);
                             dicQuantity[strIndex] += cSellBillSub.Quantity;
 
@@ -260,7 +260,7 @@ namespace SqlServerDAL
                     // negative balance is matched and removed, not reported.
                     case Operation.Delete://减去前面的数量
                         {
-                            string strIndex = cSellBillSub.OldGoodsCode + "_" + cSellBillSub.OldStoreCode + "_" + cSellBillSub.OldPrice;
+                            string strIndex = cSellBillSub.OldGoodsCode + "_" + cSellBillSub.OldStoreCode + "_" + PriceKey(cSellBillSub.OldPrice);
                             if (dicQuantity.ContainsKey(strIndex) == false) dicQuantity.Add(strIndex, 0);
                             dicQuantity[strIndex] -= cSellBillSub.OldQuantity;
 
@@ -299,9 +299,8 @@ namespace SqlServerDAL
             foreach (DataRow dr in dtList.Rows)
             {
                 // The key is rebuilt in the same Goods_Store_Price form used when filling
-                // dicQuantity, so a stock row finds its own balance only when the database renders
-                // the price as the C# side did.
-                var quantityKey = string.Format("{0}_{1}_{2}", dr["GoodsCode"], dr["StoreCode"], dr["Price"]);
+                // dicQuantity, with the price rendered by PriceKey on both sides.
+                var quantityKey = string.Format("{0}_{1}_{2}", dr["GoodsCode"], dr["StoreCode"], PriceKey(dr["Price"]));
 
                 //销售数量大于库存数量即数量不足
                 if (dicQuantity[quantityKey] > LibSysUtils.ToSingle(dr["Quantity"]))
@@ -652,6 +651,14 @@ namespace SqlServerDAL
             }
 
             return base.CurrentDataAccess.GetDataTable(sb.ToString(), list);
+        }
+
+        /// <summary>
+        /// 库存键中的单价：不带末尾的零，2.5、2.50 与数据库 FLOAT 的 2.5 都为 "2.5"
+        /// </summary>
+        private static string PriceKey(object price)
+        {
+            return LibSysUtils.ToDecimal(price).ToString("0.############################");
         }
     }
 }

@@ -49,12 +49,12 @@ namespace Tests
             lines.Rows.Add(row);
         }
 
-        private List<DgwErrorPoint> SavePurchase(string billNo, Operation operation, DataTable lines)
+        private List<DgwErrorPoint> SavePurchase(string billNo, Operation operation, DataTable lines, string oldBillNo = null)
         {
             Model_PurchaseBill model = new Model_PurchaseBill
             {
                 operation = operation, BillNo = billNo, BillDate = DateTime.Today, StoreId = "BS1", UserId = admin.ToString(),
-                AssessorId = "", Remark = "", oldBillNo = billNo,
+                AssessorId = "", Remark = "", oldBillNo = oldBillNo ?? billNo,
                 TotalAmount = lines.Rows.Cast<DataRow>().Where(r => r.RowState != DataRowState.Deleted).Sum(r => Convert.ToDecimal(r["Price"]) * Convert.ToDecimal(r["Quantity"]))
             };
             return db.PurchaseMgr.SavePurchaseBill(model, lines);
@@ -115,6 +115,12 @@ namespace Tests
 
             Assert.Equal(new[] { "-1 BillNo 记录单号重复，请确认！" }, points.Select(p => p.RowIndex + " " + p.ColName + " " + p.ErrorStr));
             Assert.Equal("BG1", db.PurchaseMgr.LoadPurchaseBillByBillNo("PB-003").Tables[1].Rows.Cast<DataRow>().Single()["GoodsCode"]);
+
+            // An edited bill given the number of another bill clashes too.
+            Assert.Empty(SavePurchase("PB-003B", Operation.Insert, NewPurchaseLines("BG2", 5, 5)));
+            points = SavePurchase("PB-003", Operation.Update, db.PurchaseMgr.LoadPurchaseBillByBillNo("PB-003B").Tables[1], "PB-003B");
+            Assert.Equal(new[] { "-1 BillNo 记录单号重复，请确认！" }, points.Select(p => p.RowIndex + " " + p.ColName + " " + p.ErrorStr));
+            Assert.Equal(1, db.PurchaseMgr.LoadPurchaseBillByBillNo("PB-003B").Tables[0].Rows.Count);
         }
 
         [Fact]
@@ -157,11 +163,11 @@ namespace Tests
             Assert.True(db.PurchaseMgr.AssessPurchaseBill(admin, "STK-" + goods));
         }
 
-        private List<DgwErrorPoint> SaveSell(string billNo, DataTable lines, out string quantityError)
+        private List<DgwErrorPoint> SaveSell(string billNo, DataTable lines, out string quantityError, string oldBillNo = null)
         {
             Model_SellBill model = new Model_SellBill
             {
-                operation = Operation.Insert, BillNo = billNo, BillDate = DateTime.Today, SellUserId = admin.ToString(), CardId = "BC1",
+                operation = oldBillNo == null ? Operation.Insert : Operation.Update, oldBillNo = oldBillNo, BillNo = billNo, BillDate = DateTime.Today, SellUserId = admin.ToString(), CardId = "BC1",
                 AssessorId = "", Remark = "", TotalAmount = 1
             };
             quantityError = null;
@@ -217,6 +223,29 @@ namespace Tests
 
             db.SellMgr.DelSellBillByBillNo("SB-002");
             Assert.Equal(0, db.SellMgr.LoadSellBillByBillNo("SB-002").Tables[1].Rows.Count);
+        }
+
+        [Fact]
+        public void ASaleBillRenumberedToAnotherBillsNumberIsAnErrorOnTheHeader()
+        {
+            Stock("SG4", "售货四", 2.5m, 10);
+            string quantityError;
+            Assert.Empty(SaveSell("SB-004", NewSellLines("SG4", 1), out quantityError));
+            Assert.Empty(SaveSell("SB-005", NewSellLines("SG4", 2), out quantityError));
+
+            List<DgwErrorPoint> points = SaveSell("SB-004", db.SellMgr.LoadSellBillByBillNo("SB-005").Tables[1], out quantityError, "SB-005");
+
+            Assert.Equal(new[] { "-1 BillNo 记录单号重复，请确认！" }, points.Select(p => p.RowIndex + " " + p.ColName + " " + p.ErrorStr));
+            Assert.Equal(1, db.SellMgr.LoadSellBillByBillNo("SB-005").Tables[0].Rows.Count);
+        }
+
+        [Fact]
+        public void ABlankBillHoldsAFractionalTotal()
+        {
+            DataTable sale = db.SellMgr.GetEmptySellBill()[0], purchase = db.PurchaseMgr.GetEmptyPurchaseBill()[0];
+            sale.Rows[0]["TotalAmount"] = purchase.Rows[0]["TotalAmount"] = 2.5m * 3;
+
+            Assert.Equal(new object[] { 7.5m, 7.5m }, new[] { sale.Rows[0]["TotalAmount"], purchase.Rows[0]["TotalAmount"] });
         }
 
         [Fact]

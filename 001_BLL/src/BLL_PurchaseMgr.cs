@@ -70,7 +70,7 @@ namespace BLL
                 new DataColumn("StoreId", typeof(string)),
                 new DataColumn("UserId", typeof(string)),
                 new DataColumn("AssessorId", typeof(string)),
-                new DataColumn("TotalAmount", typeof(int)),
+                new DataColumn("TotalAmount", typeof(decimal)),
                 new DataColumn("Remark", typeof(string))
             });
             // The date default is fixed when the blank bill is built and converted from the string
@@ -273,8 +273,9 @@ namespace BLL
         {
             foreach (KeyValuePair<string, string> kvp in dicValidate)
             {
-                // A blank string or DBNull counts as missing; a numeric 0 does not.
-                if (string.IsNullOrEmpty(curRow[kvp.Key, curRowVersion].ToString()))
+                // A blank string, DBNull or a number of 0 counts as missing.
+                object value = curRow[kvp.Key, curRowVersion];
+                if (string.IsNullOrEmpty(value.ToString()) || (!(value is string) && LibSysUtils.ToDecimal(value) == 0))
                     listerrPoint.Add(new DgwErrorPoint()
                     {
                         RowIndex = curRowIndex,

@@ -79,7 +79,7 @@ namespace BLL
                 new DataColumn("SellUserId", typeof(string)),
                 new DataColumn("CardId", typeof(string)),
                 new DataColumn("AssessorId", typeof(string)),
-                new DataColumn("TotalAmount", typeof(int)),
+                new DataColumn("TotalAmount", typeof(decimal)),
                 new DataColumn("Remark", typeof(string))
             });
             // The default is a string but the column is DateTime, so it is converted when a new
@@ -148,7 +148,7 @@ namespace BLL
             List<Model_SellBillSub> sellBillSubModelList = new List<Model_SellBillSub>();
             Dictionary<string, string> dicValidateNull = new Dictionary<string, string>();
             // Each key is a column to test and each value is the message shown for that column;
-            // Price and Quantity are only tested for blank, so a value of 0 passes.
+            // Price and Quantity fail when blank or 0.
             dicValidateNull.Add("GoodsCode", "商品编码不能为空");
             dicValidateNull.Add("StoreCode", "仓库不能为空");
             dicValidateNull.Add("Price", "单价不能为0");
@@ -273,8 +273,10 @@ namespace BLL
         {
             foreach (KeyValuePair<string, string> kvp in dicValidate)
             {
-                // DBNull and empty strings both render as "", so either counts as missing.
-                if (string.IsNullOrEmpty(curRow[kvp.Key, curRowVersion].ToString()))
+                // DBNull and empty strings both render as "", so either counts as missing, and so
+                // does a number of 0.
+                object value = curRow[kvp.Key, curRowVersion];
+                if (string.IsNullOrEmpty(value.ToString()) || (!(value is string) && LibSysUtils.ToDecimal(value) == 0))
                     listerrPoint.Add(new DgwErrorPoint()
                     {
                         RowIndex = curRowIndex,

@@ -92,10 +92,10 @@ namespace BLL
                 error = error | EnumError.Lack;
 
             //检查电子邮箱
-            if (!(String.IsNullOrEmpty(userInfoModel.email) || new Regex(@"\w+([-+.]\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*").IsMatch(userInfoModel.email)))
+            if (!(String.IsNullOrEmpty(userInfoModel.email) || new Regex(@"^\w+([-+.]\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*$").IsMatch(userInfoModel.email)))
                 error = error | EnumError.email;
             //检查QQ
-            if (!(String.IsNullOrEmpty(userInfoModel.qq) || new Regex(@"[1-9][0-9]{4,}").IsMatch(userInfoModel.qq)))
+            if (!(String.IsNullOrEmpty(userInfoModel.qq) || new Regex(@"^[1-9][0-9]{4,}$").IsMatch(userInfoModel.qq)))
                 error = error | EnumError.QQ;
             //检查座机号码和手机号码
             if (!(String.IsNullOrEmpty(userInfoModel.Telphone) || new Regex(@"((\d{11})|^((\d{7,8})|(\d{4}|\d{3})-(\d{7,8})|(\d{4}|\d{3})-(\d{7,8})-(\d{4}|\d{3}|\d{2}|\d{1})|(\d{7,8})-(\d{4}|\d{3}|\d{2}|\d{1}))$)").IsMatch(userInfoModel.Telphone)))

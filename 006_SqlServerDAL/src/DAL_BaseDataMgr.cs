@@ -125,7 +125,7 @@ namespace SqlServerDAL
 
                 // Both sides are wrapped in % so the code matches anywhere in the column, e.g.
                 // "A1" becomes "%A1%".
-                lstSqlParameter.Add(new SqlParameter() { ParameterName = paramCode, SqlDbType = SqlDbType.VarChar, Size = 20, Value = string.Format("%{0}%", sm_BaseSearchModel.Code) });
+                lstSqlParameter.Add(new SqlParameter() { ParameterName = paramCode, SqlDbType = SqlDbType.VarChar, Size = 22, Value = string.Format("%{0}%", sm_BaseSearchModel.Code) });
                 selectSqlStr.AppendFormat(" {0} LIKE {1} ", codeName, paramCode);
             }
 
@@ -144,7 +144,7 @@ namespace SqlServerDAL
                 }
 
                 // Names use NVarChar so non-ASCII text is sent intact, while codes use VarChar.
-                lstSqlParameter.Add(new SqlParameter() { ParameterName = paramName, SqlDbType = SqlDbType.NVarChar, Size = 20, Value = string.Format("%{0}%", sm_BaseSearchModel.Name) });
+                lstSqlParameter.Add(new SqlParameter() { ParameterName = paramName, SqlDbType = SqlDbType.NVarChar, Size = 22, Value = string.Format("%{0}%", sm_BaseSearchModel.Name) });
                 selectSqlStr.AppendFormat(" {0} LIKE {1} ", nameName, paramName);
             }
 

@@ -137,7 +137,7 @@ namespace SqlServerDAL
 
             object pl = CurrentDataAccess.ExecuteScalar(SQL, parameters);
 
-            return (Model.PermissionLevel)int.Parse(pl.ToString());
+            return (Model.PermissionLevel)LibSysUtils.ToInt32(pl);
         }
         /// <summary>
         /// 根据用户id获取名称

@@ -56,7 +56,7 @@ namespace SqlServerDAL
                 }
 
                 // The pattern "%name%" matches the goods name anywhere in the text.
-                lstSqlParameter.Add(new SqlParameter() { ParameterName = "@goodsName", SqlDbType = SqlDbType.VarChar, Size = 20, Value = string.Format("%{0}%", sm_GoodsStoreData.GoodsName) });
+                lstSqlParameter.Add(new SqlParameter() { ParameterName = "@goodsName", SqlDbType = SqlDbType.VarChar, Size = 22, Value = string.Format("%{0}%", sm_GoodsStoreData.GoodsName) });
                 selectSqlStr.Append(" B.GoodsName LIKE @goodsName ");
             }
 
@@ -73,7 +73,7 @@ namespace SqlServerDAL
                     selectSqlStr.Append(" AND ");
                 }
 
-                lstSqlParameter.Add(new SqlParameter() { ParameterName = "@storeName", SqlDbType = SqlDbType.VarChar, Size = 20, Value = string.Format("%{0}%", sm_GoodsStoreData.StoreName) });
+                lstSqlParameter.Add(new SqlParameter() { ParameterName = "@storeName", SqlDbType = SqlDbType.VarChar, Size = 22, Value = string.Format("%{0}%", sm_GoodsStoreData.StoreName) });
                 selectSqlStr.Append(" C.StoreName LIKE @storeName ");
             }
 

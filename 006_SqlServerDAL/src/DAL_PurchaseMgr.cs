@@ -36,10 +36,10 @@ namespace SqlServerDAL
                     Value = purchaseBillModel.BillNo
                 }
             });
-            // Duplicate bill number check. A new bill may not reuse any existing number. A changed
-            // bill is rejected only when more than one row already carries the number, because its
-            // own row is counted too.
-            if ((purchaseBillModel.operation == Operation.Update && Convert.ToInt32(result) > 1) || (purchaseBillModel.operation == Operation.Insert && Convert.ToInt32(result) > 0)) return EnumError.Repeat;
+            // Duplicate bill number check. A new bill, or a changed bill given a new number, may not
+            // reuse any existing number. A changed bill keeping its number is rejected only when
+            // more than one row already carries it, because its own row is counted too.
+            if ((purchaseBillModel.operation == Operation.Update && Convert.ToInt32(result) > (string.Equals(purchaseBillModel.BillNo, purchaseBillModel.oldBillNo, StringComparison.OrdinalIgnoreCase) ? 1 : 0)) || (purchaseBillModel.operation == Operation.Insert && Convert.ToInt32(result) > 0)) return EnumError.Repeat;
 
             //单号，日期、 库位、 职员
             sql = string.Empty;
@@ -358,7 +358,7 @@ namespace SqlServerDAL
                 {
                     ParameterName = "@billNo",
                     SqlDbType = SqlDbType.VarChar,
-                    Size = 20,
+                    Size = 32,
                     Value = string.Format("%{0}%", sm_purchaseModel.BillNo)
                 });
                 sql.Append(" A.BillNo LIKE @billNo ");
@@ -407,7 +407,7 @@ namespace SqlServerDAL
                 {
                     ParameterName = "@storeName",
                     SqlDbType = SqlDbType.VarChar,
-                    Size = 20,
+                    Size = 22,
                     Value = string.Format("%{0}%", sm_purchaseModel.StoreName)
                 });
                 sql.Append(" C.StoreName LIKE @storeName ");
@@ -433,7 +433,7 @@ namespace SqlServerDAL
                 {
                     ParameterName = "@billNo",
                     SqlDbType = SqlDbType.VarChar,
-                    Size = 20,
+                    Size = 30,
                     Value = billNo
                 }
             };
@@ -458,7 +458,7 @@ namespace SqlServerDAL
                     {
                         ParameterName = "@billNo",
                         SqlDbType = SqlDbType.VarChar,
-                        Size = 20,
+                        Size = 30,
                         Value = billNo
                     }
                 };

@@ -35,7 +35,7 @@ namespace SqlServerDAL
                     + " FROM [SellBillSub] WHERE BillNo=@billNo;";
 
             SqlParameter[] para ={  
-                                     new SqlParameter(){ ParameterName="@billNo",SqlDbType=SqlDbType.VarChar,Size=20,Value=billNo}
+                                     new SqlParameter(){ ParameterName="@billNo",SqlDbType=SqlDbType.VarChar,Size=30,Value=billNo}
                                  };
 
             return base.CurrentDataAccess.GetDataSet(sqlString, para);
@@ -114,9 +114,9 @@ namespace SqlServerDAL
                     new SqlParameter(){ ParameterName="@billNo",SqlDbType=SqlDbType.VarChar,Size=30,Value=sellBillModel.BillNo}
                 });
 
-            // When modifying, one existing row with this number is the bill itself, so only a
-            // count above one is a clash. A new bill must not match any row.
-            if ((sellBillModel.operation == Model.Operation.Update && LibSysUtils.ToInt32(obj) > 1) ||
+            // When modifying under the same number, one existing row is the bill itself, so only a
+            // count above one is a clash; under a new number, as for a new bill, any row is.
+            if ((sellBillModel.operation == Model.Operation.Update && LibSysUtils.ToInt32(obj) > (string.Equals(sellBillModel.BillNo, sellBillModel.oldBillNo, StringComparison.OrdinalIgnoreCase) ? 1 : 0)) ||
                      (sellBillModel.operation == Model.Operation.Insert && LibSysUtils.ToInt32(obj) > 0))
             {
                 return EnumError.Repeat;
@@ -136,7 +136,7 @@ namespace SqlServerDAL
             var exeCount = lstSellData.Count;
             // Every line adds at least one OR condition, so a single query fetches every stock row
             // this bill touches. When the list is empty no WHERE is written, and the query reads
-            // the whole table. Those rows then have no balance to look up.
+            // the whole table. Those rows have no balance to look up and are passed over.
             while (nSliceIndex < exeCount)
             {
                 nParaIndex++;
@@ -303,7 +303,7 @@ namespace SqlServerDAL
                 var quantityKey = string.Format("{0}_{1}_{2}", dr["GoodsCode"], dr["StoreCode"], PriceKey(dr["Price"]));
 
                 //销售数量大于库存数量即数量不足
-                if (dicQuantity[quantityKey] > LibSysUtils.ToSingle(dr["Quantity"]))
+                if (dicQuantity.ContainsKey(quantityKey) && dicQuantity[quantityKey] > LibSysUtils.ToSingle(dr["Quantity"]))
                 {
                     quantityErrors.AppendFormat("商品为：‘{0}’、仓库为：‘{1}’、单价为：‘{2}’其库存数量不足,库存余量为：‘{3}’，请确认!"
                         , dr["GoodsCode"]
@@ -551,7 +551,7 @@ namespace SqlServerDAL
             using (TransactionScope tran = new TransactionScope())
             {
                 string sqlString = "DELETE FROM SellBillSub WHERE BillNo=@billNo;DELETE FROM SellBill WHERE BillNo=@billNo;";
-                SqlParameter[] para = { new SqlParameter() { ParameterName = "@billNo", SqlDbType = SqlDbType.VarChar, Size = 20, Value = billNo } };
+                SqlParameter[] para = { new SqlParameter() { ParameterName = "@billNo", SqlDbType = SqlDbType.VarChar, Size = 30, Value = billNo } };
 
                 base.CurrentDataAccess.ExecuteNonQuery(sqlString, para);
                 tran.Complete();
@@ -592,7 +592,7 @@ namespace SqlServerDAL
 
                 // The value is wrapped in % signs, so a bill number matches anywhere in the stored
                 // number.
-                list.Add(new SqlParameter() { ParameterName = "@billNo", SqlDbType = SqlDbType.VarChar, Size = 20, Value = string.Format("%{0}%", sm_SellBill.BillNo) });
+                list.Add(new SqlParameter() { ParameterName = "@billNo", SqlDbType = SqlDbType.VarChar, Size = 32, Value = string.Format("%{0}%", sm_SellBill.BillNo) });
                 sb.Append(" A.BillNo LIKE @billNo ");
             }
 
@@ -646,7 +646,7 @@ namespace SqlServerDAL
                     sb.Append(" AND ");
                 }
 
-                list.Add(new SqlParameter() { ParameterName = "@cardholderName", SqlDbType = SqlDbType.VarChar, Size = 20, Value = string.Format("%{0}%", sm_SellBill.CardName) });
+                list.Add(new SqlParameter() { ParameterName = "@cardholderName", SqlDbType = SqlDbType.VarChar, Size = 22, Value = string.Format("%{0}%", sm_SellBill.CardName) });
                 sb.Append(" C.CardholderName LIKE @cardholderName ");
             }
 

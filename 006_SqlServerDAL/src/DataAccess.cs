@@ -83,10 +83,18 @@ namespace SqlServerDAL
         public SqlDataReader GetDataReader(string sql, IList<SqlParameter> parameters)
         {
             SqlConnection con = new SqlConnection(m_conStr);
-            SqlCommand cmd = new SqlCommand(sql, con);
-            this.cmdAddParameters(cmd, parameters);
-            con.Open();
-            return cmd.ExecuteReader(CommandBehavior.CloseConnection);
+            try
+            {
+                SqlCommand cmd = new SqlCommand(sql, con);
+                this.cmdAddParameters(cmd, parameters);
+                con.Open();
+                return cmd.ExecuteReader(CommandBehavior.CloseConnection);
+            }
+            catch
+            {
+                con.Dispose();
+                throw;
+            }
         }
 
         /// <summary>

@@ -61,7 +61,6 @@ namespace SchoolMarket
         private void ShowBill(DataTable head, DataTable sub)
         {
             head = BillFormHelper.Retype(head, typeof(string), "StoreId", "UserId", "AssessorId");
-            head = BillFormHelper.Retype(head, typeof(decimal), "TotalAmount");
             sub = BillFormHelper.Retype(sub, typeof(string), "GoodsCode", "StoreCode", "SellerCode");
             BillFormHelper.HookAmounts(head, sub, txtTotalAmount);
             BillFormHelper.HookComboValues(dgvSub, sub);
@@ -176,7 +175,7 @@ namespace SchoolMarket
     internal static class BillFormHelper
     {
         /// <summary>
-        /// 复制表，把指定列改为 type 类型（下拉框的编码统一为字符串，合计金额为 decimal），行状态为未修改
+        /// 复制表，把指定列改为 type 类型（下拉框的编码统一为字符串），行状态为未修改
         /// </summary>
         public static DataTable Retype(DataTable source, Type type, params string[] columnNames)
         {

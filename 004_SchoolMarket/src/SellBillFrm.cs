@@ -60,7 +60,6 @@ namespace SchoolMarket
         private void ShowBill(DataTable head, DataTable sub)
         {
             head = BillFormHelper.Retype(head, typeof(string), "SellUserId", "CardId", "AssessorId");
-            head = BillFormHelper.Retype(head, typeof(decimal), "TotalAmount");
             sub = BillFormHelper.Retype(sub, typeof(string), "GoodsCode", "StoreCode");
             BillFormHelper.HookAmounts(head, sub, txtTotalAmount);
             BillFormHelper.HookComboValues(dgvSub, sub);

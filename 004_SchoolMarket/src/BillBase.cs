@@ -13,20 +13,20 @@ namespace SchoolMarket
     /// </summary>
     public class BillBase : Form
     {
-        protected new System.Windows.Forms.BindingSource m_parent_bindingSource = null;
-        protected new System.Windows.Forms.BindingSource m_head_bindingSource = null;
-        protected new System.Windows.Forms.BindingSource m_sub_bindingSource = null;
+        protected System.Windows.Forms.BindingSource m_parent_bindingSource = null;
+        protected System.Windows.Forms.BindingSource m_head_bindingSource = null;
+        protected System.Windows.Forms.BindingSource m_sub_bindingSource = null;
 
-        protected new DataSet ds = new DataSet();
-        protected new List<DataGridViewCell> lstErrorCell = null;
+        protected DataSet ds = new DataSet();
+        protected List<DataGridViewCell> lstErrorCell = null;
 
-        protected new BillOperation m_billOperation = BillOperation.Add;
+        protected BillOperation m_billOperation = BillOperation.Add;
 
-        protected new DataTable userTable = null;
-        protected new DataTable storeTable = null;
-        protected new DataTable goodsTable = null;
-        protected new DataTable sellerTable = null;
-        protected new DataTable cardTable = null;
+        protected DataTable userTable = null;
+        protected DataTable storeTable = null;
+        protected DataTable goodsTable = null;
+        protected DataTable sellerTable = null;
+        protected DataTable cardTable = null;
 
         private System.ComponentModel.IContainer components = null;
 

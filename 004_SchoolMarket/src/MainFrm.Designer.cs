@@ -47,7 +47,7 @@ namespace SchoolMarket
             this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripSeparator();
             this.MenuItemStoreData = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItem9 = new System.Windows.Forms.ToolStripSeparator();
-            this.MenuItemCart = new System.Windows.Forms.ToolStripMenuItem();
+            this.MenuItemCard = new System.Windows.Forms.ToolStripMenuItem();
             this.MenuItemPurchaseMgr = new System.Windows.Forms.ToolStripMenuItem();
             this.MenuItemAddPurchase = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItem4 = new System.Windows.Forms.ToolStripSeparator();
@@ -159,7 +159,7 @@ namespace SchoolMarket
             this.toolStripMenuItem1,
             this.MenuItemStoreData,
             this.toolStripMenuItem9,
-            this.MenuItemCart});
+            this.MenuItemCard});
             this.MenuItemBaseDataMgr.Name = "MenuItemBaseDataMgr";
             this.MenuItemBaseDataMgr.Size = new System.Drawing.Size(92, 21);
             this.MenuItemBaseDataMgr.Text = "基础数据录入";
@@ -200,12 +200,12 @@ namespace SchoolMarket
             this.toolStripMenuItem9.Name = "toolStripMenuItem9";
             this.toolStripMenuItem9.Size = new System.Drawing.Size(133, 6);
             // 
-            // MenuItemCart
+            // MenuItemCard
             // 
-            this.MenuItemCart.Name = "MenuItemCart";
-            this.MenuItemCart.Size = new System.Drawing.Size(136, 22);
-            this.MenuItemCart.Text = "一卡通数据";
-            this.MenuItemCart.Click += new System.EventHandler(this.MenuItemCart_Click);
+            this.MenuItemCard.Name = "MenuItemCard";
+            this.MenuItemCard.Size = new System.Drawing.Size(136, 22);
+            this.MenuItemCard.Text = "一卡通数据";
+            this.MenuItemCard.Click += new System.EventHandler(this.MenuItemCard_Click);
             // 
             // MenuItemPurchaseMgr
             // 
@@ -330,6 +330,6 @@ namespace SchoolMarket
         private System.Windows.Forms.ToolStripMenuItem MenuItemStoreData;
         private System.Windows.Forms.ToolStripSeparator toolStripMenuItem8;
         private System.Windows.Forms.ToolStripSeparator toolStripMenuItem9;
-        private System.Windows.Forms.ToolStripMenuItem MenuItemCart;
+        private System.Windows.Forms.ToolStripMenuItem MenuItemCard;
     }
 }

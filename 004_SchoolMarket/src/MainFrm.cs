@@ -115,7 +115,7 @@ namespace SchoolMarket
             frm.Show();
         }
 
-        private void MenuItemCart_Click(object sender, EventArgs e)
+        private void MenuItemCard_Click(object sender, EventArgs e)
         {
             CardDataFrm frm = new CardDataFrm();
             frm.MdiParent = this;

@@ -53,7 +53,7 @@ namespace BLL
 
         public List<DgwErrorPoint> SaveSellerData(DataTable dataSource)
         {
-            return InnserSaveData(dataSource, BaseDataType.Seller);
+            return InnerSaveData(dataSource, BaseDataType.Seller);
         }
 
         public DataTable LoadGoodsData(SM_BaseSearchModel sm_BaseSearchModel)
@@ -63,7 +63,7 @@ namespace BLL
 
         public List<DgwErrorPoint> SaveGoodsData(DataTable dataSource)
         {
-            return InnserSaveData(dataSource, BaseDataType.Goods);
+            return InnerSaveData(dataSource, BaseDataType.Goods);
         }
 
         public DataTable LoadStoreData(SM_BaseSearchModel sm_BaseSearchModel)
@@ -78,19 +78,19 @@ namespace BLL
 
         public List<DgwErrorPoint> SaveStoreData(DataTable dataSource)
         {
-            return InnserSaveData(dataSource, BaseDataType.Store);
+            return InnerSaveData(dataSource, BaseDataType.Store);
         }
 
         public List<DgwErrorPoint> SaveCardData(DataTable dataSource)
         {
-            return InnserSaveData(dataSource, BaseDataType.Card);
+            return InnerSaveData(dataSource, BaseDataType.Card);
         }
 
         /// <summary>
         /// Adds one error point for each of the code and name columns that is null or empty in the
-        /// given row version. Despite its name, it is used for all four data types.
+        /// given row version.
         /// </summary>
-        private void ValidateEmptyForSeller(int curRowIndex, List<DgwErrorPoint> listerrPoint, DataRow curRow, DataRowVersion curRowVersion, string codeColName, string codeErrorStr, string nameColName, string nameErrorStr)
+        private void ValidateEmpty(int curRowIndex, List<DgwErrorPoint> listerrPoint, DataRow curRow, DataRowVersion curRowVersion, string codeColName, string codeErrorStr, string nameColName, string nameErrorStr)
         {
             if (string.IsNullOrEmpty(curRow[codeColName, curRowVersion].ToString()))
                 listerrPoint.Add(new DgwErrorPoint()
@@ -117,7 +117,7 @@ namespace BLL
         /// to the data layer unless every changed row passes validation. RowIndex values refer to
         /// dataSource.Rows, so deleted rows keep their index positions.
         /// </summary>
-        private List<DgwErrorPoint> InnserSaveData(DataTable dataSource, BaseDataType baseDataType)
+        private List<DgwErrorPoint> InnerSaveData(DataTable dataSource, BaseDataType baseDataType)
         {
             string codeColName = string.Empty;
             string codeEmptyErrorStr = string.Empty;
@@ -186,7 +186,7 @@ namespace BLL
                             operation = Operation.Insert;
                             curRowVersion = DataRowVersion.Current;
 
-                            ValidateEmptyForSeller(i, errorPointList, curRow, curRowVersion, codeColName, codeEmptyErrorStr, nameColName, nameEmptyErrorStr);
+                            ValidateEmpty(i, errorPointList, curRow, curRowVersion, codeColName, codeEmptyErrorStr, nameColName, nameEmptyErrorStr);
 
                             // The check is against the whole list, not this row. After the first
                             // invalid row, later rows are no longer queued, but they are still
@@ -211,7 +211,7 @@ namespace BLL
 
                             // The validation call receives DataRowVersion.Default, because
                             // curRowVersion is only set to Current after it.
-                            ValidateEmptyForSeller(i, errorPointList, curRow, curRowVersion, codeColName, codeEmptyErrorStr, nameColName, nameEmptyErrorStr);
+                            ValidateEmpty(i, errorPointList, curRow, curRowVersion, codeColName, codeEmptyErrorStr, nameColName, nameEmptyErrorStr);
 
                             curRowVersion = DataRowVersion.Current;
                             if (errorPointList.Count <= 0)

@@ -33,9 +33,9 @@ namespace SqlServerDAL
             return LoadBaseData(sm_BaseSearchModel, BaseDataType.Goods);
         }
 
-        public List<string> SaveGoodsData(List<Model_BaseData> lstSellerData)
+        public List<string> SaveGoodsData(List<Model_BaseData> lstGoodsData)
         {
-            return InnerSaveData(lstSellerData, BaseDataType.Goods);
+            return InnerSaveData(lstGoodsData, BaseDataType.Goods);
         }
 
         public DataTable LoadStoreData(SM_BaseSearchModel sm_BaseSearchModel)
@@ -43,14 +43,14 @@ namespace SqlServerDAL
             return LoadBaseData(sm_BaseSearchModel, BaseDataType.Store);
         }
 
-        public List<string> SaveStoreData(List<Model_BaseData> lstSellerData)
+        public List<string> SaveStoreData(List<Model_BaseData> lstStoreData)
         {
-            return InnerSaveData(lstSellerData, BaseDataType.Store);
+            return InnerSaveData(lstStoreData, BaseDataType.Store);
         }
 
-        public List<string> SaveCardData(List<Model_BaseData> lstSellerData)
+        public List<string> SaveCardData(List<Model_BaseData> lstCardData)
         {
-            return InnerSaveData(lstSellerData, BaseDataType.Card);
+            return InnerSaveData(lstCardData, BaseDataType.Card);
         }
 
         public DataTable LoadCardData(SM_BaseSearchModel sm_BaseSearchModel)

@@ -47,15 +47,15 @@ namespace BLL
         }
 
         /// <summary>
-        /// Returns validation flags if any are set. Otherwise the data layer's result is cast to
-        /// EnumError and OR-ed in, so its integer codes must line up with the enum's flag values.
+        /// Returns validation flags if any are set. Otherwise the data layer's EnumError is OR-ed
+        /// in.
         /// </summary>
         public EnumError InsertUserInfo(Model_User userModel, Model_UserInfo userInfoModel)
         {
             EnumError error = ValidateUserInfo(userModel, userInfoModel);
 
             if (error == EnumError.None)
-                error = error | (EnumError)idal.InsertUserInfo(userModel, userInfoModel);
+                error = error | idal.InsertUserInfo(userModel, userInfoModel);
 
             return error;
         }
@@ -88,7 +88,7 @@ namespace BLL
             userInfoModel.Name = userInfoModel.Name.Trim();
 
             //检查用户姓名，登录名称，密码，权限
-            if (!(userModel.UserLoginName.Length > 0 && userModel.UserLoginPwd.Length > 0 && userInfoModel.Name.Length > 0 && userInfoModel.PermLevel > 0))
+            if (!(userModel.UserLoginName.Length > 0 && userModel.UserLoginPwd.Length > 0 && userInfoModel.Name.Length > 0 && userInfoModel.PermLevel > PermissionLevel.None))
                 error = error | EnumError.Lack;
 
             //检查电子邮箱

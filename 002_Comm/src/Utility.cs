@@ -32,7 +32,7 @@ namespace Comm
         }
 
         /// <summary>
-        /// Any id outside the known levels is shown with the same name as the Null level.
+        /// Any id outside the known levels is shown with the same name as the None level.
         /// </summary>
         public static string Int2StringForPermissionLevel(int permissionLevelId)
         {
@@ -76,7 +76,7 @@ namespace Comm
             {
                 DataRow newRow = dt.NewRow();
                 newRow["PermissionLevel"] = (int)Model.PermissionLevel.None;
-                // The Null level gets an empty display name so a pick list can show a blank "no
+                // The None level gets an empty display name so a pick list can show a blank "no
                 // selection" entry, unlike Int2StringForPermissionLevel, which names it as a
                 // visitor.
                 newRow["PermissionLevelName"] = string.Empty;
@@ -124,5 +124,5 @@ namespace Comm
 
             return false;
         }
-}
+    }
 }

@@ -60,7 +60,7 @@ namespace SqlServerDAL
             this.sql = sql;
 
             this.parameters = new List<SqlParameter>();
-            this.parameters.AddRange(parameters);;
+            this.parameters.AddRange(parameters);
         }
 
 		 public int CompareTo(T other)

@@ -173,7 +173,7 @@ namespace SqlServerDAL
                     checkCodeSql = @"SELECT [SellerCode] FROM [SellerData]";
                     insertSql = string.Format("INSERT INTO [SellerData]([SellerCode],[SellerName],[Remark]) VALUES (@{0},@{1},@remark)", codeName.ToLower(), nameName.ToLower());
                     updateSql = string.Format("UPDATE [SellerData] SET SellerCode=@{0},SellerName=@{1},Remark=@remark WHERE Id=@id", codeName.ToLower(), nameName.ToLower());
-                    deleteSql = string.Format("DELETE FROM [SellerData] WHERE Id=@id", codeName.ToLower());
+                    deleteSql = "DELETE FROM [SellerData] WHERE Id=@id";
                     break;
                 case BaseDataType.Goods:
                     codeName = "GoodsCode";
@@ -181,7 +181,7 @@ namespace SqlServerDAL
                     checkCodeSql = @"SELECT [GoodsCode] FROM [GoodsData]";
                     insertSql = string.Format("INSERT INTO [GoodsData]([GoodsCode],[GoodsName],[Remark]) VALUES (@{0},@{1},@remark)", codeName.ToLower(), nameName.ToLower());
                     updateSql = string.Format("UPDATE [GoodsData] SET GoodsCode=@{0},GoodsName=@{1},Remark=@remark WHERE Id=@id", codeName.ToLower(), nameName.ToLower());
-                    deleteSql = string.Format("DELETE FROM [GoodsData] WHERE Id=@id", codeName.ToLower());
+                    deleteSql = "DELETE FROM [GoodsData] WHERE Id=@id";
                     break;
                 case BaseDataType.Store:
                     codeName = "StoreCode";
@@ -189,7 +189,7 @@ namespace SqlServerDAL
                     checkCodeSql = @"SELECT [StoreCode] FROM [StoreData]";
                     insertSql = string.Format("INSERT INTO [StoreData]([StoreCode],[StoreName],[Remark]) VALUES (@{0},@{1},@remark)", codeName.ToLower(), nameName.ToLower());
                     updateSql = string.Format("UPDATE [StoreData] SET StoreCode=@{0},StoreName=@{1},Remark=@remark WHERE Id=@id", codeName.ToLower(), nameName.ToLower());
-                    deleteSql = string.Format("DELETE FROM [StoreData] WHERE Id=@id", codeName.ToLower());
+                    deleteSql = "DELETE FROM [StoreData] WHERE Id=@id";
                     break;
                 case BaseDataType.Card:
                     codeName = "CardCode";
@@ -197,7 +197,7 @@ namespace SqlServerDAL
                     checkCodeSql = @"SELECT [CardCode] FROM [CardData]";
                     insertSql = string.Format("INSERT INTO [CardData]([CardCode],[CardholderName],[Remark]) VALUES (@{0},@{1},@remark)", codeName.ToLower(), nameName.ToLower());
                     updateSql = string.Format("UPDATE [CardData] SET CardCode=@{0},CardholderName=@{1},Remark=@remark WHERE Id=@id", codeName.ToLower(), nameName.ToLower());
-                    deleteSql = string.Format("DELETE FROM [CardData] WHERE Id=@id", codeName.ToLower());
+                    deleteSql = "DELETE FROM [CardData] WHERE Id=@id";
                     break;
             }
 
@@ -313,7 +313,7 @@ namespace SqlServerDAL
                                     SqlParameter[] u_sqlParameters = new SqlParameter[]{
                                                                                         new SqlParameter(){ParameterName=string.Format("@{0}",codeName.ToLower()),SqlDbType=SqlDbType.VarChar,Size=20,Value=sd.Code},
                                                                                         new SqlParameter(){ParameterName=string.Format("@{0}",nameName.ToLower()),SqlDbType=SqlDbType.NVarChar,Size=20,Value=sd.Name},
-                                                                                        new SqlParameter(){ParameterName=string.Format("@id",codeName.ToLower()),SqlDbType=SqlDbType.VarChar,Size=20,Value=sd.Id},
+                                                                                        new SqlParameter(){ParameterName="@id",SqlDbType=SqlDbType.VarChar,Size=20,Value=sd.Id},
                                                                                         new SqlParameter(){ParameterName="@remark",SqlDbType=SqlDbType.Text,Size=-1,Value=sd.Remark}
                                                                                       };
                                     CurrentDataAccess.ExecuteNonQuery(executeSql, u_sqlParameters);
@@ -321,7 +321,7 @@ namespace SqlServerDAL
                                 case Operation.Delete:
                                     executeSql = deleteSql;
                                     SqlParameter[] d_sqlParameters = new SqlParameter[]{
-                                                                                        new SqlParameter(){ParameterName=string.Format("@id",codeName.ToLower()),SqlDbType=SqlDbType.VarChar,Size=20,Value=sd.Id}
+                                                                                        new SqlParameter(){ParameterName="@id",SqlDbType=SqlDbType.VarChar,Size=20,Value=sd.Id}
                                                                                       };
                                     CurrentDataAccess.ExecuteNonQuery(executeSql, d_sqlParameters);
                                     break;

@@ -483,10 +483,10 @@ namespace SqlServerDAL
             var result = this.CurrentDataAccess.ExecuteScalar(sql, parames);
             if (result != null)
             {
-                var levell_enum = (PermissionLevel)LibSysUtils.ToInt32(result);
+                var level = (PermissionLevel)LibSysUtils.ToInt32(result);
                 // The level read back is still compared to Admin, so approval goes ahead only when
                 // the enum value of 3 is Admin.
-                if (levell_enum == PermissionLevel.Admin)
+                if (level == PermissionLevel.Admin)
                 {
                     // Any exception during lookup or write is turned into a false return, so
                     // callers see only success or failure and not the cause.
@@ -566,7 +566,6 @@ namespace SqlServerDAL
                         using (var trant = new System.Transactions.TransactionScope())
                         {
                             this.CurrentDataAccess.ExecuteNonQuery(sbCmd.ToString(), parames);
-                            parames.Clear();
                             sql = "UPDATE PurchaseBill SET AssessorId=@userId WHERE BillNo=@billNo;";
                             parames.Clear();
                             parames.Add(new SqlParameter

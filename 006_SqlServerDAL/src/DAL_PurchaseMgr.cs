@@ -25,9 +25,8 @@ namespace SqlServerDAL
         /// <returns></returns>
         public EnumError SavePurchaseBill(Model_PurchaseBill purchaseBillModel, List<Model_PurchaseBillSub> lstPurchaseData)
         {
-            var da = this.CurrentDataAccess;
             var sql = "SELECT COUNT(*) FROM [PurchaseBill] WHERE [BillNo]=@billNo";
-            var result = da.ExecuteScalar(sql, new List<SqlParameter>
+            var result = this.CurrentDataAccess.ExecuteScalar(sql, new List<SqlParameter>
             {
                 new SqlParameter{
                     ParameterName = "@billNo",
